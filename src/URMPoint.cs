@@ -1,0 +1,9 @@
+namespace SRLibWrapper
+{
+    public struct URMPoint
+    {
+        public float X;
+        public float Y;
+        public float vel;
+    }
+}
