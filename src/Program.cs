@@ -22,6 +22,29 @@ namespace SRLibWrapper
         private static extern bool PIA_URMGetLastResultFromPackets(IntPtr handPtr, IntPtr srcMats, IntPtr srcMatdirs, IntPtr srcMatvels, IntPtr srcMatangles,
         int packets, int srcwidth, int srcheight, IntPtr dstMat, IntPtr dstMatdir, IntPtr dstMatvel, IntPtr dstMatangle);
 
+        static unsafe void Main(string[] args)
+        {
+            int width = int.Parse(args[0]), height = int.Parse(args[1]);
+            IntPtr handle = PIA_CreateURMAnalysisDataProcess();
+            PIA_InitURMVectors(handle, width, height, int.Parse(args[2]));
+            foreach (string line in System.IO.File.ReadLines(args[3]))
+            {
+                float[][] maps = Array.ConvertAll(SplitStringByDelimiter(line, ';', 4), map => Array.ConvertAll(map.Split(','), float.Parse));
+                fixed (float* density = maps[0], direction = maps[1], velocity = maps[2], angle = maps[3])
+                {
+                    PIA_SetURMSrc(handle, density, direction, velocity, angle);
+                }
+            }
+            double[][] results = Array.ConvertAll(new int[4], _ => new double[width * height]);
+            fixed (double* density = results[0], direction = results[1], velocity = results[2], angle = results[3])
+            {
+                Console.WriteLine(PIA_URMGetLastResult(handle, density, direction, velocity, angle)
+                    ? string.Join("\n", Array.ConvertAll(results, map => string.Join(",", map)))
+                    : "No result: fewer packets than PACKETS");
+            }
+            PIA_URMAnalysisDataProcess_Release(handle);
+        }
+
         public static string[] SplitStringByDelimiter(string input, char delimiter, int count)
         {
             string[]sliptList = input.Split(delimiter);
