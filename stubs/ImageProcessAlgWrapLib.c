@@ -1,4 +1,4 @@
-/* Stand-in for the native ImageProcessAlgWrapLib: sums density maps, averages the other three. */
+/* Stand-in for ImageProcessAlgWrapLib: sums density maps, averages the other three. */
 #include <stdlib.h>
 
 typedef struct { int size, packets, set; double *sums; } State;
