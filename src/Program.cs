@@ -47,16 +47,16 @@ namespace SRLibWrapper
 
         public static string[] SplitStringByDelimiter(string input, char delimiter, int count)
         {
-            string[]sliptList = input.Split(delimiter);
+            string[]splitList = input.Split(delimiter);
 
-            if (sliptList.Length <= count)
+            if (splitList.Length <= count)
             {
-                return sliptList;
+                return splitList;
             }
 
             string[] result = new string[count];
-            Array.Copy(sliptList, result, count - 1);
-            result[count - 1] = string.Join(delimiter.ToString(), sliptList, count - 1, sliptList.Length- count + 1);
+            Array.Copy(splitList, result, count - 1);
+            result[count - 1] = string.Join(delimiter.ToString(), splitList, count - 1, splitList.Length- count + 1);
 
             return result;
         }
